@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Boss_Eye : MonoBehaviour
+{
+}
